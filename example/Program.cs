@@ -58,7 +58,12 @@ public static class Program
 		}
 		else if (words[0] == "drop")
 		{
-			StubHost.Drop(Listed()[int.Parse(words[1])], Listed()[int.Parse(words[2])]);
+			GameObject dragged = Listed()[int.Parse(words[1])];
+			if (dragged.GetComponent<SlimeCtrl>() == null)
+			{
+				throw new ArgumentException("only a slime can be dragged");
+			}
+			StubHost.Drop(dragged, Listed()[int.Parse(words[2])]);
 		}
 		else if (words[0] == "key")
 		{

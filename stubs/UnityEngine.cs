@@ -403,10 +403,13 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
+		public float duration = 1f;
+		double stopTime = -1;
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public bool isPlaying { get { return StubHost.time < stopTime; } }
+
+		public void Play() { stopTime = StubHost.time + duration; }
+		public void Stop() { stopTime = -1; }
 		// Nothing is drawn, so there are no particles to clear.
 		public void Clear() { }
 	}

@@ -364,12 +364,12 @@ public class GameTests : IDisposable
 	[Fact]
 	public void ShovelDigsASlimeUntilTheFieldIsFull()
 	{
-		StartSaved(data => data.spawnShovelNum = 1);
+		StartSaved(data => data.spawnShovelNum = data.maxSpawnShovelNum);
 		Do(Tap("Shovel"));
 		Assert.Equal(0, Slimes()[0].slimeNum);
-		Assert.Equal(0, Count("Shovel"));
+		Assert.Equal(DataManager.Instance.maxSpawnShovelNum - 1, Count("Shovel"));
 		Do("wait 10");
-		Assert.Equal(1, Count("Shovel"));
+		Assert.Equal(DataManager.Instance.maxSpawnShovelNum, Count("Shovel"));
 		DataManager.Instance.slimeCount[0] = DataManager.Instance.maxSlimeNum;
 		Do(Tap("Shovel"));
 		Assert.True(gm.slimeFullDialog.activeSelf);
@@ -500,12 +500,13 @@ public class GameTests : IDisposable
 	{
 		StartSaved(data =>
 		{
-			data.slimeCount[3] = 1;
+			data.slimeCount[3] = 2;
 			data.slimeRestTime[3] = 1300;
 			data.currentDiamond = 2;
 		});
-		Do("tap 0");
+		Do("tap 0", "tap 1");
 		Assert.True(gm.RestSlimeDiamondPopUp.activeSelf);
+		Assert.Single(GameObject.FindGameObjectsWithTag("CURE"));
 		Assert.Equal("Use 3 gem\nto heal the slime?", gm.RestSlimeDiamondText.text);
 		Said();
 		Do("GameManager YesSlimeCure");
