@@ -337,8 +337,8 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Read().ContainsKey(key); }
-		public static string GetString(string key) { return HasKey(key) ? Read()[key] : ""; }
-		public static int GetInt(string key) { return HasKey(key) ? int.Parse(GetString(key)) : 0; }
+		public static string GetString(string key) { return Read().TryGetValue(key, out string value) ? value : ""; }
+		public static int GetInt(string key) { return int.TryParse(GetString(key), out int value) ? value : 0; }
 		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
 
 		public static void SetString(string key, string value)
