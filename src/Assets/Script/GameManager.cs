@@ -814,7 +814,7 @@ public class GameManager : MonoBehaviour {
 		evolutinPanelOpen=!evolutinPanelOpen;
 		}
 
-	void ReturnSlimeName(int slimeNum)
+	void SetSpecialSlimeName(int slimeNum)
 	{
 		if(Application.systemLanguage == SystemLanguage.Korean)
             {
@@ -847,7 +847,7 @@ public class GameManager : MonoBehaviour {
 			}			
 	}
 	
-	void ReturnAnotherSlimeName(int slimeNum)
+	void SetAnotherSpecialSlimeName(int slimeNum)
 	{
 		if(Application.systemLanguage == SystemLanguage.Korean)
             {
@@ -884,8 +884,8 @@ public class GameManager : MonoBehaviour {
 	{
 		if(!specialEvolutionPanelOpen)
 		{
-		ReturnSlimeName(GameObject.FindGameObjectWithTag("EVOLUTION").GetComponent<SlimeCtrl>().slimeNum);
-	ReturnAnotherSlimeName(GameObject.FindGameObjectWithTag("ANOTHER").GetComponent<SlimeCtrl>().slimeNum);
+		SetSpecialSlimeName(GameObject.FindGameObjectWithTag("EVOLUTION").GetComponent<SlimeCtrl>().slimeNum);
+	SetAnotherSpecialSlimeName(GameObject.FindGameObjectWithTag("ANOTHER").GetComponent<SlimeCtrl>().slimeNum);
 			if(Application.systemLanguage == SystemLanguage.Korean)
             {
 				
@@ -1024,8 +1024,8 @@ public class GameManager : MonoBehaviour {
 	{
 		if(!specialEvolutionPanelOpen2)
 		{
-		ReturnSlimeName(GameObject.FindGameObjectWithTag("EVOLUTION").GetComponent<SlimeCtrl>().slimeNum);
-	ReturnAnotherSlimeName(GameObject.FindGameObjectWithTag("ANOTHER").GetComponent<SlimeCtrl>().slimeNum);
+		SetSpecialSlimeName(GameObject.FindGameObjectWithTag("EVOLUTION").GetComponent<SlimeCtrl>().slimeNum);
+	SetAnotherSpecialSlimeName(GameObject.FindGameObjectWithTag("ANOTHER").GetComponent<SlimeCtrl>().slimeNum);
 			if(Application.systemLanguage == SystemLanguage.Korean)
             {
 				
