@@ -11,8 +11,8 @@ public class GameManager : MonoBehaviour {
 	public GameObject shovel;
 	public GameObject goldenShovel;
 	
-	float maxWidth;
-    float maxHeight;
+	float spawnX;
+    float spawnY;
 	
 	public GameObject huntFade;
 	public GameObject huntMessage;
@@ -561,10 +561,10 @@ public class GameManager : MonoBehaviour {
 
             Vector3 shovel_vec = new Vector3(Random.Range(0f, Screen.width), Random.Range(0f, Screen.height), 0);
             Vector3 Target_vec = Camera.main.ScreenToWorldPoint(shovel_vec);
-            maxWidth = Mathf.Clamp(Target_vec.x, -4f, 4f);
-            maxHeight = Mathf.Clamp(Target_vec.y, -6.5f, 6f);
+            spawnX = Mathf.Clamp(Target_vec.x, -4f, 4f);
+            spawnY = Mathf.Clamp(Target_vec.y, -6.5f, 6f);
 
-            Instantiate(shovel, new Vector3(maxWidth, maxHeight, -6), transform.rotation);
+            Instantiate(shovel, new Vector3(spawnX, spawnY, -6), transform.rotation);
         }
 
         if(isShovelOff)
@@ -576,10 +576,10 @@ public class GameManager : MonoBehaviour {
     {
         Vector3 shovel_vec = new Vector3(Random.Range(0f, Screen.width), Random.Range(0f, Screen.height), 0);
         Vector3 Target_vec = Camera.main.ScreenToWorldPoint(shovel_vec);
-        maxWidth = Mathf.Clamp(Target_vec.x, -4f, 4f);
-        maxHeight = Mathf.Clamp(Target_vec.y, -6.5f, 6f);
+        spawnX = Mathf.Clamp(Target_vec.x, -4f, 4f);
+        spawnY = Mathf.Clamp(Target_vec.y, -6.5f, 6f);
 
-        Instantiate(goldenShovel, new Vector3(maxWidth, maxHeight, 0), transform.rotation);
+        Instantiate(goldenShovel, new Vector3(spawnX, spawnY, 0), transform.rotation);
     }
 
     string TranslateNumberUnit(long number)
