@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour {
     public Text inhouseGemText;
     public Text reallyInstallDialogText;
     public Text successToInstallText;
-    int installSlime;
+    int fishingInstall;
 	
 	public Transform specialSlimeSpawnPoint;
 	public SpriteRenderer bgSpriteRenderer;
@@ -1281,14 +1281,14 @@ public class GameManager : MonoBehaviour {
     {
         if (PlayerPrefs.HasKey("fishingInstall"))
         {
-            installSlime = PlayerPrefs.GetInt("fishingInstall");
+            fishingInstall = PlayerPrefs.GetInt("fishingInstall");
         }
         else
         {
-            installSlime = 0;
+            fishingInstall = 0;
         }
 
-        if (installSlime < 2)
+        if (fishingInstall < 2)
         {
             fishingIcon.SetActive(true);
             if (Application.systemLanguage == SystemLanguage.Korean)
@@ -1331,12 +1331,12 @@ public class GameManager : MonoBehaviour {
     {
         SoundManager.Instance.ClickSound();
 
-        installSlime += 1;
-        PlayerPrefs.SetInt("fishingInstall", installSlime);
+        fishingInstall += 1;
+        PlayerPrefs.SetInt("fishingInstall", fishingInstall);
 
         reallyInstallDialog.SetActive(false);
 
-        if (installSlime > 2)
+        if (fishingInstall > 2)
         {
             fishingIcon.SetActive(false);
         }
@@ -1345,15 +1345,15 @@ public class GameManager : MonoBehaviour {
 
     void CheckInstallGame()
     {
-        if (IsAppInstalled("com.Quatavia.SpaceDefense") && installSlime < 7)
+        if (IsAppInstalled("com.Quatavia.SpaceDefense") && fishingInstall < 7)
         {
             successToInstall.SetActive(true);
 
             DataManager.Instance.currentDiamond += 15;
             SoundManager.Instance.AchievementSound();
 
-            installSlime += 15;
-            PlayerPrefs.SetInt("fishingInstall", installSlime);
+            fishingInstall += 15;
+            PlayerPrefs.SetInt("fishingInstall", fishingInstall);
 
             fishingIcon.SetActive(false);
 
