@@ -28,7 +28,7 @@ public class GameManager : MonoBehaviour {
 	bool upgradePanelOpen=false;
 	
 	public GameObject evolutionPanel;
-	bool evolutinPanelOpen=false;
+	bool evolutionPanelOpen=false;
 	
 	public GameObject specialEvolutionPanel;
 	bool specialEvolutionPanelOpen=false;
@@ -737,7 +737,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void EvolutionSlime()
 	{
-		if(!evolutinPanelOpen)
+		if(!evolutionPanelOpen)
 		{
 			if(Application.systemLanguage == SystemLanguage.Korean)
             {
@@ -811,7 +811,7 @@ public class GameManager : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("ANOTHER").transform.tag="SLIME";
 		}
 		
-		evolutinPanelOpen=!evolutinPanelOpen;
+		evolutionPanelOpen=!evolutionPanelOpen;
 		}
 
 	void SetSpecialSlimeName(int slimeNum)
@@ -1171,7 +1171,7 @@ public class GameManager : MonoBehaviour {
 				Instantiate(slime[10], evolutionSlimePosition.position,Quaternion.identity);
 
 				evolutionPanel.SetActive(false);
-				evolutinPanelOpen=!evolutinPanelOpen;
+				evolutionPanelOpen=!evolutionPanelOpen;
 				DataManager.Instance.slimeCount[4]-=1;
 				DataManager.Instance.slimeCount[4]-=1;	
 				SlimeCtrl.selectedSpecialEvolution=false;
@@ -1203,7 +1203,7 @@ public class GameManager : MonoBehaviour {
 				Instantiate(slime[20], evolutionSlimePosition.position,Quaternion.identity);
 
 				evolutionPanel.SetActive(false);
-				evolutinPanelOpen=!evolutinPanelOpen;
+				evolutionPanelOpen=!evolutionPanelOpen;
 				DataManager.Instance.slimeCount[4]-=1;
 				DataManager.Instance.slimeCount[4]-=1;	
 				SlimeCtrl.selectedSpecialEvolution=false;
@@ -1236,7 +1236,7 @@ public class GameManager : MonoBehaviour {
 				Instantiate(slime[30], evolutionSlimePosition.position,Quaternion.identity);
 
 				evolutionPanel.SetActive(false);
-				evolutinPanelOpen=!evolutinPanelOpen;
+				evolutionPanelOpen=!evolutionPanelOpen;
 				DataManager.Instance.slimeCount[4]-=1;
 				DataManager.Instance.slimeCount[4]-=1;
 				SlimeCtrl.selectedSpecialEvolution=false;
